@@ -61,9 +61,7 @@ namespace PickupRenderer
 
         public void Resize(float power)
         {
-            // The power argument and size are not used; the new texture keeps the current
-            // imageSize.
-            var size = imageSize;
+            imageSize = (int)Mathf.Pow(2, power);
 
             RenderTexture.active = renderTexture;
             // Clears colour and depth of the old texture before destroying it.
