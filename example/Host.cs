@@ -1,5 +1,4 @@
-// The host's part: the game (its catalog, network manager and title scene), the mod loader, the
-// console, and the objects of the scene "PickupRenderer", which would come from the asset bundle.
+// The host's part: the game, the mod loader, the console and the scene "PickupRenderer".
 using System;
 using System.Linq;
 using System.Reflection;

@@ -1,6 +1,4 @@
-// The start: dotnet run --project example -- "<console line>" [steps]
-// Runs the console line; in the render scene, steps the resolution counter, prints the label,
-// runs a frame and presses Export.
+// The start: runs the console line; in the render scene, steps the counter and exports the icon.
 using System;
 using System.Linq;
 using Example;

@@ -1,5 +1,4 @@
-// Stand-in for the BepInEx mod loader: the plug-in base class and the attributes that describe a
-// plug-in. The host's part in example/ does the loading.
+// Stand-in for the BepInEx mod loader: the plug-in base class and attributes. example/ loads.
 using System;
 using UnityEngine;
 
@@ -14,7 +13,7 @@ namespace BepInEx
 
     public class BepInDependency : Attribute
     {
-        public enum DependencyFlags { HardDependency = 1, SoftDependency = 2 }
+        public enum DependencyFlags { HardDependency = 1 }
 
         public BepInDependency(string dependencyGuid, DependencyFlags flags) { }
     }

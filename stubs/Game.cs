@@ -1,5 +1,4 @@
-// Stand-in for the game: its pickup catalog (filled by the host), console commands, and the
-// network manager that hosts a local game, whose lobby wakes a pre-game controller.
+// Stand-in for the game: the pickup catalog, console commands, and hosting a local game.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -39,10 +38,7 @@ namespace RoR2
     {
         public static PreGameController instance;
 
-        private void Awake()
-        {
-            instance = this;
-        }
+        private void Awake() => instance = this;
     }
 }
 
@@ -55,7 +51,7 @@ namespace RoR2.Networking
         {
             set
             {
-                // Hosts the local game: the lobby loads and its pre-game controller wakes.
+                // The lobby loads and its pre-game controller wakes.
                 SceneManager.LoadScene("lobby");
                 new GameObject("PreGameController").AddComponent<PreGameController>();
             }

@@ -8,14 +8,8 @@ namespace ItemDisplayPlacementHelper.AxisEditing
         public static EditorAxisController Instance;
         public Transform selectedObject;
 
-        private void Awake()
-        {
-            Instance = this;
-        }
+        private void Awake() => Instance = this;
 
-        public void SetSelectedObject(Transform selectedObject)
-        {
-            this.selectedObject = selectedObject;
-        }
+        public void SetSelectedObject(Transform selectedObject) => this.selectedObject = selectedObject;
     }
 }

@@ -7,9 +7,6 @@ namespace TMPro
     {
         public string text;
 
-        public void SetText(string sourceText)
-        {
-            text = sourceText;
-        }
+        public void SetText(string sourceText) => text = sourceText;
     }
 }

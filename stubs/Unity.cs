@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: the members that the mod and its host's part call, and a frame
-// loop (PlayerLoop.RunFrame). Its renderer draws nothing: textures are blank.
+// Stand-in for the Unity engine, with a frame loop, PlayerLoop.RunFrame. It draws nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,7 +15,7 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent)
         {
             var clone = new GameObject(original.name + "(Clone)") { layer = original.layer };
-            clone.transform.parent = parent;
+            parent.children.Add(clone.transform);
             return clone;
         }
 
@@ -62,7 +61,8 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public Transform parent;
+        internal readonly List<Transform> children = new List<Transform>();
+        public Transform GetChild(int index) => children[index];
     }
 
     public class Behaviour : Component
@@ -99,7 +99,7 @@ namespace UnityEngine
             started.ForEach(component => Call(component, "Start"));
             foreach (var routine in coroutines.ToList())
             {
-                if (routine.Current is WaitUntil wait && wait.keepWaiting) continue;
+                if (routine.Current is WaitUntil wait && !wait.predicate()) continue;
                 if (!routine.MoveNext()) coroutines.Remove(routine);
             }
             cameras.Where(camera => camera.enabled).ToList().ForEach(camera => Camera.onPostRender?.Invoke(camera));
@@ -118,19 +118,14 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public int width;
-        public int height;
+        public int width, height;
     }
 
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) => Resize(width, height);
 
-        public void Resize(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
+        public void Resize(int width, int height) => (this.width, this.height) = (width, height);
 
         public void ReadPixels(Rect source, int destX, int destY) { }
 
@@ -203,9 +198,8 @@ namespace UnityEngine
 
     public class WaitUntil
     {
-        private readonly Func<bool> predicate;
+        public readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public bool keepWaiting => !predicate();
     }
 
     public class RequireComponent : Attribute
@@ -258,7 +252,7 @@ namespace UnityEngine.Networking
 {
     public class NetworkManager : MonoBehaviour
     {
-        public static string networkSceneName = "";
+        public static string networkSceneName;
         public static NetworkManager singleton;
 
         public void ServerChangeScene(string newSceneName)
