@@ -12,7 +12,7 @@ using UnityEngine.SceneManagement;
 namespace PickupRenderer
 {
     [BepInDependency("com.KingEnderBrine.ItemDisplayPlacementHelper", BepInDependency.DependencyFlags.HardDependency)]
-    [BepInPlugin("com.FentaRex.PickupRenderer", "PickupIconRenderer", "0.1")]
+    [BepInPlugin(guid, modName, version)]
     public class PickupRenderer : BaseUnityPlugin
     {
         internal const string guid = "com.FentaRex.PickupRenderer";
